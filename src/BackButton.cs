@@ -105,12 +105,12 @@ public class BackButton : Singleton<BackButton>
 
     void ShowGameExitPanel()// applicable for main menu  screen
     {
-        Instance.exitGamePanel.SetActive(true);
+        instance.exitGamePanel.SetActive(true);
 
     }
     public void HideGameExitPanel()
     {
-        Instance.exitGamePanel.SetActive(false);
+        instance.exitGamePanel.SetActive(false);
     }
     public void HideExitToMainMenuPanel()
     {

@@ -21,13 +21,13 @@ public class ExitPanelManager : MonoBehaviour
         {
             // Unpauses first, since this panel can open while timeScale is 0.
             Time.timeScale = 1f;
-            BackButton.Instance.ExitToMainMenu();
-            BackButton.Instance.HideExitToMainMenuPanel();
+            BackButton.instance.ExitToMainMenu();
+            BackButton.instance.HideExitToMainMenuPanel();
         }
         else if (noButtonPressed)
         {
-            BackButton.Instance.HideGameExitPanel();
-            BackButton.Instance.HideExitToMainMenuPanel();
+            BackButton.instance.HideGameExitPanel();
+            BackButton.instance.HideExitToMainMenuPanel();
         }
     }
 }

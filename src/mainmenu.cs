@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using TMPro;
 
 /// <summary>
 /// One script serves every menu button. Its bool flags pick what a release does, and each flag is

@@ -33,7 +33,7 @@ public class selectionarrows : MonoBehaviour
     {
         pos = spaceships.transform.position;
 
-        if ((spaceships.transform.position.x == -15) && (PlayerPrefs.GetFloat("points") == 0))
+        if ((spaceships.transform.position.x == -15) && (PlayerPrefs.GetFloat("point") == 0))
         {
             this.buy.gameObject.SetActive(true);
         }

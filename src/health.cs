@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class health : MonoBehaviour
+{
+    // The stars total that star pickups add to.
+    public static int star;
+}
