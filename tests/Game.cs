@@ -36,8 +36,17 @@ public class Game
         return script;
     }
 
+    protected static T Tap<T>(Action<T> set, GameObject parent = null) where T : Component, new()
+    {
+        var button = Button(set, parent);
+        Host.Click(button.gameObject);
+        return button;
+    }
+
+    protected static void Set(object script, string flag) => script.GetType().GetField(flag).SetValue(script, true);
+
     // The menu scene's persistent objects: BackButton with its panels and pause-menu prefab, ads with UnityAds.
-    protected void Start(string scene)
+    protected void Start(string scene, bool adsReady = true)
     {
         Host.Load(scene);
         back = Add<BackButton>();
@@ -50,6 +59,7 @@ public class Game
         ads = Add<ads>();
         ads.isPersistant = true;
         ads.unityAds = ads.gameObject.AddComponent<UnityAds>();
+        ads.unityAds.enabled = adsReady;
         Host.Frame();
     }
 
