@@ -150,9 +150,11 @@ public class PlayTests : Game
         Host.Hold(new Vector3(810, 960));
         Assert.Equal(1.125f, ship.transform.position.x, 3);
         Assert.Equal(0.64f, ship.transform.position.y, 3);
+        Host.Move(new Vector3(675, 960));
+        Assert.Equal(0.5625f, ship.transform.position.x, 3);
         Host.Release();
         Host.Hold(new Vector3(810, 960));
-        Assert.Equal(0, ship.transform.position.x, 3);
+        Assert.Equal(0.5625f, ship.transform.position.x, 3);
         Assert.Equal(0, ship.transform.position.y, 3);
     }
 
