@@ -26,7 +26,7 @@ public class GamePlayUIManger : MonoBehaviour
         //Victory panel
         Singleton<BackButton>.instance.disable = true;
         // The game freezes 2 real seconds later, after the panel and the saved level are in place.
-        StartCoroutine(SetTimeScale());
+        Singleton<BackButton>.instance.StartCoroutine(SetTimeScale());
         OnBossDeath();
         Instantiate(victoryPanel, new Vector3(0f, 0f, 0f), Quaternion.identity);
         levelupdate();

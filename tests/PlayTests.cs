@@ -409,6 +409,9 @@ public class PlayTests : Game
         Assert.False(ui.gameObject.activeSelf);
         Assert.Equal(after, PlayerPrefs.GetInt("level"));
         Assert.Equal(1, PlayerPrefs.GetInt("rate counter"));
+        Assert.Equal(1, Time.timeScale);
+        Host.Run(2);
+        Assert.Equal(0, Time.timeScale);
     }
 
     [Theory]
