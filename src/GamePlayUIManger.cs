@@ -87,7 +87,7 @@ public class GamePlayUIManger : MonoBehaviour
 
         // Raises the saved "level" to the next level unless it is already higher. Beating level3
         // with 3 saved stores 4; with 5 saved it stays 5.
-        if (Application.loadedLevelName == "level1" && PlayerPrefs.GetInt("level") < 1)
+        if (Application.loadedLevelName == "level1" && PlayerPrefs.GetInt("level") <= 1)
         {
             PlayerPrefs.SetInt("level", 2);
         }

@@ -45,7 +45,8 @@ public class PowerUpCollection : MonoBehaviour
             dragObjectScript.sheildpower = true;
             Instantiate(dragObjectScript.sheild,transform.position,Quaternion.identity);
             dragObjectScript.PlayPowerUpCollectionSound();
-            // Each pickup starts its own timer, and every timer clears sheildpower when it ends.
+            // A new pickup restarts the timer, so only the last pickup's timer clears sheildpower.
+            StopCoroutine("sheildtimer");
             StartCoroutine("sheildtimer");
             Destroy(col.gameObject);
         }

@@ -125,14 +125,15 @@ public class ads : Singleton<ads>
 	//---- UnityAds------
 	public void DoubleCoinAd(){
 		
-		// The flag tells RewardPlayer which reward to give. If both flags are set, double coins
-		// wins.
+		// The flag tells RewardPlayer which reward to give. ExtraLifeAd clears it, so a skipped
+		// double-coins video pays nothing on a later extra-life video.
 		isRewardDoubleCoins = true;
 		unityAds.ShowUnityRewardedVideoAd ();
 	}
 
 	public void ExtraLifeAd(){
 	
+		isRewardDoubleCoins = false;
 		isRewardExtraLife = true;
 		unityAds.ShowUnityRewardedVideoAd ();
 	

@@ -77,7 +77,7 @@ public class pause : MonoBehaviour
 		  Singleton<ads>.instance.ShowInterstitial ();
 	  }
 	  
-	  if (replay == true) {
+	  if (replay == true && menuGameOver == false) {
 		  
 		  Singleton<ads>.instance.adsType = 1;
 		  Singleton<ads>.instance.ShowInterstitial ();

@@ -35,11 +35,9 @@ public class playermove : MonoBehaviour
             plane.Raycast(ray, out dist);
             v3Pos = ray.GetPoint(dist);
             v3Pos.y += 1.6f;
-            TempVector2.x = (v3Pos.x - LastXpos) * 10;
-            TempVector2.y = (v3Pos.y - LastYpos) * 10;
-            // Example: a 0.5 unit offset gives 0.5*10*2*deltaTime, so at 60 fps the ship sits
-            // about 0.17 units from the origin.
-            pos = (TempVector2) * 2 * Time.deltaTime;
+            TempVector2.x = v3Pos.x - LastXpos;
+            TempVector2.y = v3Pos.y - LastYpos;
+            pos = TempVector2;
 
             transform.position = pos;
         }

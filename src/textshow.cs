@@ -46,14 +46,16 @@ public class textshow : MonoBehaviour
     }
 
     /// <summary>
-    /// Saves the highest level reached; each branch only raises "level", except level1, which
-    /// always sets it to 1.
+    /// Saves the highest level reached; each branch only raises "level".
     /// </summary>
     void levelupdate()
     {
         if (Application.loadedLevelName == "level1")
         {
-            PlayerPrefs.SetInt("level", 1);
+            if (PlayerPrefs.GetInt("level") < 1)
+            {
+                PlayerPrefs.SetInt("level", 1);
+            }
         }
         if (Application.loadedLevelName == "level2")
         {
@@ -69,9 +71,7 @@ public class textshow : MonoBehaviour
                 PlayerPrefs.SetInt("level", 3);
             }
         }
-        // This compares with the scene name "leve4" exactly as spelled, so only a scene of that
-        // name reaches level 4.
-        if (Application.loadedLevelName == "leve4")
+        if (Application.loadedLevelName == "level4")
         {
             if (PlayerPrefs.GetInt("level") < 4)
             {

@@ -120,10 +120,9 @@ public class victory : MonoBehaviour
     public void levelupdate()
     {
         
-        // For level1 the check is below 1, so it only applies while "level" is unset or 0.
         if(Application.loadedLevelName == "level1")
         {
-            if(PlayerPrefs.GetInt("level")<1)
+            if(PlayerPrefs.GetInt("level")<=1)
             PlayerPrefs.SetInt("level",2);
         }
         if(Application.loadedLevelName == "level2")

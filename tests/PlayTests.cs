@@ -11,9 +11,9 @@ public class PlayTests : Game
     playerenter enter;
 
     // level3 as its scene holds it: the camera with playerenter, the canvas with its life icons, the ships as prefabs.
-    void Level(bool adsReady = true)
+    void Level(bool adsReady = true, string scene = "level3")
     {
-        Start("level3", adsReady);
+        Start(scene, adsReady);
         var canvas = Obj("Canvas");
         ui = canvas.AddComponent<GamePlayUIManger>();
         ui.firstLifeIcon = Obj(parent: canvas);
@@ -118,6 +118,9 @@ public class PlayTests : Game
         Kill();
         Assert.True(Find("extralife") && !Find("gameover"));
         Assert.Equal(0.01f, Time.timeScale);
+        Host.AdResult = ShowResult.Skipped;
+        ads.DoubleCoinAd();
+        Host.AdResult = ShowResult.Finished;
         enter.YesButtonPressedExtraLifeAd();
         Assert.True(Logged("Advertisement.Show rewardedVideo Finished"));
         Assert.Equal(1, Time.timeScale);
@@ -148,13 +151,13 @@ public class PlayTests : Game
         Add<Camera>("MainCamera");
         var ship = Add<playermove>("Player");
         Host.Hold(new Vector3(810, 960));
-        Assert.Equal(1.125f, ship.transform.position.x, 3);
-        Assert.Equal(0.64f, ship.transform.position.y, 3);
+        Assert.Equal(2.8125f, ship.transform.position.x, 3);
+        Assert.Equal(1.6f, ship.transform.position.y, 3);
         Host.Move(new Vector3(675, 960));
-        Assert.Equal(0.5625f, ship.transform.position.x, 3);
+        Assert.Equal(1.40625f, ship.transform.position.x, 3);
         Host.Release();
         Host.Hold(new Vector3(810, 960));
-        Assert.Equal(0.5625f, ship.transform.position.x, 3);
+        Assert.Equal(1.40625f, ship.transform.position.x, 3);
         Assert.Equal(0, ship.transform.position.y, 3);
     }
 
@@ -387,11 +390,12 @@ public class PlayTests : Game
     }
 
     [Theory]
-    [InlineData(3, 4)]
-    [InlineData(5, 5)]
-    public void VictoryFliesTheShipOutThenShowsThePanel(int saved, int after)
+    [InlineData("level3", 3, 4)]
+    [InlineData("level3", 5, 5)]
+    [InlineData("level1", 1, 2)]
+    public void VictoryFliesTheShipOutThenShowsThePanel(string scene, int saved, int after)
     {
-        Level();
+        Level(scene: scene);
         Host.Run(0.5f);
         var ship = Find("Player");
         PlayerPrefs.SetInt("level", saved);
