@@ -10,7 +10,7 @@ public class PlayTests : Game
     GamePlayUIManger ui;
     playerenter enter;
 
-    // level3 as its scene holds it: the camera with playerenter, the canvas with its life icons, the ships as prefabs.
+    // A level (level3 unless named) as its scene holds it: the camera with playerenter, the canvas with its life icons, the ships as prefabs.
     void Level(bool adsReady = true, string scene = "level3")
     {
         Start(scene, adsReady);
