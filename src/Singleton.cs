@@ -1,10 +1,10 @@
 using UnityEngine;
 
-public class Singleton<Instance> : MonoBehaviour where Instance : Singleton<Instance>
+public class Singleton<T> : MonoBehaviour where T : Singleton<T>
 {
 
 
-    public static Instance instance;
+    public static T instance;
 
     public bool isPersistant;
 
@@ -17,7 +17,7 @@ public class Singleton<Instance> : MonoBehaviour where Instance : Singleton<Inst
         {
             if (!instance)
             {
-                instance = this as Instance;
+                instance = this as T;
             }
             else
             {
@@ -30,7 +30,7 @@ public class Singleton<Instance> : MonoBehaviour where Instance : Singleton<Inst
         {
             // A non-persistent instance always replaces the static reference, so the last one to
             // wake wins.
-            instance = this as Instance;
+            instance = this as T;
         }
     }
 }
