@@ -24,13 +24,13 @@ public class GamePlayUIManger : MonoBehaviour
     public void ShowVictoryPanel()
     {
         //Victory panel
-        Singleton<BackButton>.instance.disable = true;
+        BackButton.instance.disable = true;
         // The game freezes 2 real seconds later, after the panel and the saved level are in place.
-        Singleton<BackButton>.instance.StartCoroutine(SetTimeScale());
+        BackButton.instance.StartCoroutine(SetTimeScale());
         OnBossDeath();
         Instantiate(victoryPanel, new Vector3(0f, 0f, 0f), Quaternion.identity);
         levelupdate();
-        Singleton<BackButton>.instance.isPauseEnabled = true;
+        BackButton.instance.isPauseEnabled = true;
         // GetInt gives 0 for a missing key, so the first victory stores 1.
         PlayerPrefs.SetInt("rate counter", PlayerPrefs.GetInt("rate counter") + 1);
         restart.pausego = false;

@@ -55,7 +55,7 @@ public class mainmenu : MonoBehaviour
 		
 		// Navigation runs only while the more-games panel and the exit panel are both hidden, so a
 		// release behind an open overlay does nothing.
-		if (play == true && moreGamesPanel.activeSelf == false && Singleton<BackButton>.instance.isExitGamePanelHidden ()) {
+		if (play == true && moreGamesPanel.activeSelf == false && BackButton.instance.isExitGamePanelHidden ()) {
             
             // SetAnalytics reads this "Home" marker to choose between LevelStart and NextLevel.
             PlayerPrefsManager.SetlastSceneName("Home");
@@ -63,25 +63,25 @@ public class mainmenu : MonoBehaviour
 
 		}
 
-		if (armor == true && moreGamesPanel.activeSelf == false && Singleton<BackButton>.instance.isExitGamePanelHidden ()) {
+		if (armor == true && moreGamesPanel.activeSelf == false && BackButton.instance.isExitGamePanelHidden ()) {
 			Application.LoadLevel ("armory");
 		}
 
-		if (update == true && moreGamesPanel.activeSelf == false && Singleton<BackButton>.instance.isExitGamePanelHidden ()) {
+		if (update == true && moreGamesPanel.activeSelf == false && BackButton.instance.isExitGamePanelHidden ()) {
 			Application.LoadLevel ("upgrade");
 		}
 		
-		if (challenge == true && moreGamesPanel.activeSelf == false && Singleton<BackButton>.instance.isExitGamePanelHidden () && PlayerPrefs.GetInt ("chalenge") == 1) {
+		if (challenge == true && moreGamesPanel.activeSelf == false && BackButton.instance.isExitGamePanelHidden () && PlayerPrefs.GetInt ("chalenge") == 1) {
 			SceneManager.LoadScene ("chalenge");
 		}
 
-		if (rate == true && moreGamesPanel.activeSelf == false && Singleton<BackButton>.instance.isExitGamePanelHidden ()) {
+		if (rate == true && moreGamesPanel.activeSelf == false && BackButton.instance.isExitGamePanelHidden ()) {
 			
 			Application.OpenURL ("http://play.google.com/store/apps/details?id=com.me.galaxy.under.fire");
 			Debug.Log (Application.productName);
 		}
 		// Opening the more-games panel skips the moreGamesPanel check that the other buttons use.
-		if (more == true && Singleton<BackButton>.instance.isExitGamePanelHidden ()) {
+		if (more == true && BackButton.instance.isExitGamePanelHidden ()) {
 
 			moreGamesPanel.SetActive (true);
                        

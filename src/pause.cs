@@ -43,7 +43,7 @@ public class pause : MonoBehaviour
       
        ren.material.color = Color.white;
 	  // Every release clears isPauseEnabled first, whichever flag is set.
-	  Singleton<BackButton>.instance.isPauseEnabled = false;
+	  BackButton.instance.isPauseEnabled = false;
         if (isGuf2 == true)
         {
             Application.OpenURL("https://play.google.com/store/apps/details?id=com.galaxy.under.fire.space.shooter.two");
@@ -62,7 +62,7 @@ public class pause : MonoBehaviour
 
 	  if (replay == true && menuGameOver == true) {
 	  	print("Gameover menu "); 
-	  	Singleton<ads>.instance.ShowInterstitial ();
+	  	ads.instance.ShowInterstitial ();
 		 Time.timeScale = 1;
 		 Destroy(menudestroy.gameObject);
 		 Application.LoadLevel ("levelselect");
@@ -71,30 +71,30 @@ public class pause : MonoBehaviour
 	  if (_menuForGameOver == true) {
 		  // Each path sets its own adsType before requesting the interstitial: 5 for the game-over
 		  // menu, 1 for replay and 2 for the menu.
-		  Singleton<ads>.instance.adsType = 5;
-		  Singleton<BackButton>.instance.disable = false;
-		  Singleton<BackButton>.instance.isPauseEnabled = false;
-		  Singleton<ads>.instance.ShowInterstitial ();
+		  ads.instance.adsType = 5;
+		  BackButton.instance.disable = false;
+		  BackButton.instance.isPauseEnabled = false;
+		  ads.instance.ShowInterstitial ();
 	  }
 	  
 	  if (replay == true && menuGameOver == false) {
 		  
-		  Singleton<ads>.instance.adsType = 1;
-		  Singleton<ads>.instance.ShowInterstitial ();
-		  Singleton<BackButton>.instance.disable = false;
-		  Singleton<BackButton>.instance.isPauseEnabled = false;
+		  ads.instance.adsType = 1;
+		  ads.instance.ShowInterstitial ();
+		  BackButton.instance.disable = false;
+		  BackButton.instance.isPauseEnabled = false;
 		  
 		
       }
 
 	  if (menu == true) {
-		  Singleton<BackButton>.instance.disable = false;
-		  Singleton<BackButton>.instance.isPauseEnabled = false;
+		  BackButton.instance.disable = false;
+		  BackButton.instance.isPauseEnabled = false;
 		  
 
-		  Singleton<ads>.instance.adsType = 2;
+		  ads.instance.adsType = 2;
         
-		  Singleton<ads>.instance.ShowInterstitial ();
+		  ads.instance.ShowInterstitial ();
       }
     }
 	
@@ -103,7 +103,7 @@ public class pause : MonoBehaviour
 		// A real-time wait, so the two seconds still pass while Time.timeScale is 0 during pause.
 		yield return new WaitForSecondsRealtime (2f);
 		isAdShown = true;
-		Singleton<ads>.instance.ShowInterstitial ();
+		ads.instance.ShowInterstitial ();
 		print("interstitial at start of pause ");
 	}
     

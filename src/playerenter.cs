@@ -161,11 +161,11 @@ public class playerenter : MonoBehaviour
         {
 
             // adCount starts at 1, so the ad offer is made at most once per run.
-            if (adCount == 1 && Singleton<ads>.instance.IsVideoAdAvailable())
+            if (adCount == 1 && ads.instance.IsVideoAdAvailable())
             {
                 // Slows play almost to a stop while the offer is open; the No button restores 1.
                 Time.timeScale = 0.01f;
-                Singleton<BackButton>.instance.disable = true;
+                BackButton.instance.disable = true;
 
                 extraLifeMenuClone.gameObject.SetActive(true);
                 gamePlayUIManger.ShowPlayerFirstLifeIcon();
@@ -200,8 +200,8 @@ public class playerenter : MonoBehaviour
     void ShowGameOverMenu()
     {
         Instantiate(gameover, new Vector2(0, 0), transform.rotation);
-        Singleton<BackButton>.instance.disable = true;
-        Singleton<BackButton>.instance.isPauseEnabled = true;
+        BackButton.instance.disable = true;
+        BackButton.instance.isPauseEnabled = true;
 
         PlayerPrefs.SetInt("rate counter", 0);
 
@@ -218,7 +218,7 @@ public class playerenter : MonoBehaviour
 
     public void YesButtonPressedExtraLifeAd()
     {
-        Singleton<ads>.instance.ExtraLifeAd();
+        ads.instance.ExtraLifeAd();
 
     }
 

@@ -45,25 +45,25 @@ public class restart : MonoBehaviour
         // where pausego is false.
         if (pause && Time.timeScale == 1 && pausego)
         {
-            Singleton<BackButton>.instance.isPauseEnabled = true;
+            BackButton.instance.isPauseEnabled = true;
 
             Time.timeScale = 0;
-            Singleton<BackButton>.instance.SpawnPauseMenu();
+            BackButton.instance.SpawnPauseMenu();
 
 
         }
-        else if (Singleton<BackButton>.instance.isPauseEnabled)
+        else if (BackButton.instance.isPauseEnabled)
         {
             Time.timeScale = 1;
-            Singleton<BackButton>.instance.isPauseEnabled = false;
-            Singleton<BackButton>.instance.DestroyPauseMenu();
+            BackButton.instance.isPauseEnabled = false;
+            BackButton.instance.DestroyPauseMenu();
         }
     }
 
     public void OnApplicationPause(bool isPause)
     {
         // Backgrounding the app opens the pause menu unless it is already paused.
-        if (isPause && !Singleton<BackButton>.instance.isPauseEnabled)
+        if (isPause && !BackButton.instance.isPauseEnabled)
         {
             press();
         }
@@ -72,7 +72,7 @@ public class restart : MonoBehaviour
     public void maxattack()
     {
         // Needs at least one stored attack, so the count never goes below zero.
-        if (PlayerPrefs.GetInt("mtcount") >= 1 && pausego && !Singleton<BackButton>.instance.isPauseEnabled)
+        if (PlayerPrefs.GetInt("mtcount") >= 1 && pausego && !BackButton.instance.isPauseEnabled)
         {
             Instantiate(maxatt, new Vector2(0, -9), transform.rotation);
             maxcount = PlayerPrefs.GetInt("mtcount") - 1;

@@ -59,7 +59,7 @@ public class update : MonoBehaviour
         
         
     
-          Singleton<audiomanager>.instance.PlayUpgradeButtonSound();
+          audiomanager.instance.PlayUpgradeButtonSound();
           // Hiding the button blocks a second purchase in this scene.
           gameObject.SetActive(false);
 
@@ -76,7 +76,7 @@ public class update : MonoBehaviour
 
 
 
-              Singleton<audiomanager>.instance.PlayUpgradeButtonSound();
+              audiomanager.instance.PlayUpgradeButtonSound();
           gameObject.SetActive(false);
 
         }}
@@ -94,7 +94,7 @@ public class update : MonoBehaviour
 
 
 
-              Singleton<audiomanager>.instance.PlayUpgradeButtonSound();
+              audiomanager.instance.PlayUpgradeButtonSound();
           gameObject.SetActive(false);
 
         }}
@@ -109,7 +109,7 @@ public class update : MonoBehaviour
 
 
 
-              Singleton<audiomanager>.instance.PlayUpgradeButtonSound();
+              audiomanager.instance.PlayUpgradeButtonSound();
           gameObject.SetActive(false);
         }}
 
@@ -125,7 +125,7 @@ public class update : MonoBehaviour
 
 
 
-              Singleton<audiomanager>.instance.PlayUpgradeButtonSound();
+              audiomanager.instance.PlayUpgradeButtonSound();
           gameObject.SetActive(false);
 
         }}
@@ -139,7 +139,7 @@ public class update : MonoBehaviour
            PlayerPrefs.SetFloat("bt",1f);
             
 
-              Singleton<audiomanager>.instance.PlayUpgradeButtonSound();
+              audiomanager.instance.PlayUpgradeButtonSound();
           gameObject.SetActive(false);
 
         }}

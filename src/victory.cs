@@ -47,7 +47,7 @@ public class victory : MonoBehaviour
              }
         }
         // The doubling button stays only while a rewarded video can be shown.
-        if(!Singleton<ads>.instance.IsVideoAdAvailable()&& doubleCoins)
+        if(!ads.instance.IsVideoAdAvailable()&& doubleCoins)
         {
             gameObject.SetActive(false);
         }
@@ -60,13 +60,13 @@ public class victory : MonoBehaviour
     }
     private void OnMouseUp() {
        ren.material.color=Color.white;
-       Singleton<BackButton>.instance.isPauseEnabled = false;
+       BackButton.instance.isPauseEnabled = false;
        if(isGufButton)
         Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.app");
        
         if(menu)
        {
-           Singleton<BackButton>.instance.disable = false;
+           BackButton.instance.disable = false;
             // Once level 11 is unlocked and "rate" is still 0, the "chalenge" flag is set and the
             // menu loads directly, with no interstitial.
             if(PlayerPrefs.GetInt("rate") == 0 && PlayerPrefs.GetInt("level")>=11)
@@ -76,15 +76,15 @@ public class victory : MonoBehaviour
                 }
             else
                 {
-            Singleton<ads>.instance.adsType = 4;
-            Singleton<ads>.instance.ShowInterstitial();
+            ads.instance.adsType = 4;
+            ads.instance.ShowInterstitial();
                 }
          
        }
 
         else if(next)
         {                          
-           Singleton<BackButton>.instance.disable = false;
+           BackButton.instance.disable = false;
             if(PlayerPrefs.GetInt("rate") == 0 && PlayerPrefs.GetInt("level")>=11)
                 {
                     PlayerPrefs.SetInt("chalenge",1);
@@ -92,15 +92,15 @@ public class victory : MonoBehaviour
                 }
             else
                 {
-           Singleton<ads>.instance.adsType = 3;
-           Singleton<ads>.instance.ShowInterstitial();
+           ads.instance.adsType = 3;
+           ads.instance.ShowInterstitial();
                 }
          
         }
 
         else if(doubleCoins)
         {
-            Singleton<ads>.instance.DoubleCoinAd();
+            ads.instance.DoubleCoinAd();
             StartCoroutine(UpgradeStarDoublertextOnReward());       
             this.gameObject.SetActive(false);
         
