@@ -32,13 +32,12 @@ public class bulletone : MonoBehaviour
         }
 
         // Destorys out of screen bullets for boss use x clamp.
-       max = Camera.main.ViewportToWorldPoint(new Vector2(0, 0));
-        // max holds the bottom-left corner and min the top-right.
-        min = Camera.main.ViewportToWorldPoint(new Vector2(1, 1));
+       min = Camera.main.ViewportToWorldPoint(new Vector2(0, 0));
+        max = Camera.main.ViewportToWorldPoint(new Vector2(1, 1));
 
         //destory
 
-        if (transform.position.y < max.y || transform.position.y > min.y || transform.position.x > min.x || transform.position.x < max.x)
+        if (transform.position.y < min.y || transform.position.y > max.y || transform.position.x > max.x || transform.position.x < min.x)
         {
             Destroy(gameObject);
         }
