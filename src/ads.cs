@@ -156,8 +156,7 @@ public class ads : Singleton<ads>
 
 			// Saves the session points onto the stored total, then doubles the session points.
 			// Example: points 30 and stored 100 give stored 130 and points 60.
-			float showAdsCount = (playerenter.points) + PlayerPrefs.GetFloat ("point");
-			PlayerPrefs.SetFloat ("point", showAdsCount);
+			PlayerPrefs.SetFloat ("point", playerenter.points + PlayerPrefs.GetFloat ("point"));
 			playerenter.points *= 2;
 
 			isRewardDoubleCoins = false;

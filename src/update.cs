@@ -48,8 +48,7 @@ public class update : MonoBehaviour
            PlayerPrefs.SetInt("assist",1);
            
         // The price is taken off the saved total. For example, 2500 points leaves 500.
-        float increment=PlayerPrefs.GetFloat("point")-2000;
-           PlayerPrefs.SetFloat("point",increment);
+           PlayerPrefs.SetFloat("point",PlayerPrefs.GetFloat("point")-2000);
 
            sr = sp[0].GetComponent<SpriteRenderer>();
            PlayerPrefs.SetFloat("assists",1f);
@@ -68,8 +67,7 @@ public class update : MonoBehaviour
              if(PlayerPrefs.GetFloat("at")==0&&PlayerPrefs.GetFloat("point")>=2400){
               PlayerPrefs.SetInt("attackpower",1);
            
-        float increment=PlayerPrefs.GetFloat("point")-2400;
-           PlayerPrefs.SetFloat("point",increment);
+           PlayerPrefs.SetFloat("point",PlayerPrefs.GetFloat("point")-2400);
 
            sr = sp[0].GetComponent<SpriteRenderer>();
            PlayerPrefs.SetFloat("at",1f);
@@ -86,8 +84,7 @@ public class update : MonoBehaviour
               // of the two is bought last sets its value.
               PlayerPrefs.SetInt("attackpower",2);
            
-        float increment=PlayerPrefs.GetFloat("point")-2800;
-           PlayerPrefs.SetFloat("point",increment);
+           PlayerPrefs.SetFloat("point",PlayerPrefs.GetFloat("point")-2800);
 
            sr = sp[0].GetComponent<SpriteRenderer>();
            PlayerPrefs.SetFloat("at2",1f);
@@ -102,8 +99,7 @@ public class update : MonoBehaviour
              if(PlayerPrefs.GetFloat("st")==0&&PlayerPrefs.GetFloat("point")>=2200){
               PlayerPrefs.SetInt("shieldtime",1);
            
-        float increment=PlayerPrefs.GetFloat("point")-2200;
-           PlayerPrefs.SetFloat("point",increment);
+           PlayerPrefs.SetFloat("point",PlayerPrefs.GetFloat("point")-2200);
             sr = sp[0].GetComponent<SpriteRenderer>();
            PlayerPrefs.SetFloat("st",1f);
 
@@ -118,8 +114,7 @@ public class update : MonoBehaviour
              if(PlayerPrefs.GetFloat("mt")==0&&PlayerPrefs.GetFloat("point")>=2700){
               PlayerPrefs.SetInt("maxattack",1);
            
-        float increment=PlayerPrefs.GetFloat("point")-2700;
-           PlayerPrefs.SetFloat("point",increment);
+           PlayerPrefs.SetFloat("point",PlayerPrefs.GetFloat("point")-2700);
             sr = sp[0].GetComponent<SpriteRenderer>();
            PlayerPrefs.SetFloat("mt",1f);
 
@@ -133,8 +128,7 @@ public class update : MonoBehaviour
              if(PlayerPrefs.GetFloat("bt")==0&&PlayerPrefs.GetFloat("point")>=3000){
               PlayerPrefs.SetInt("boostpower",1);
            
-        float increment=PlayerPrefs.GetFloat("point")-3000;
-           PlayerPrefs.SetFloat("point",increment);
+           PlayerPrefs.SetFloat("point",PlayerPrefs.GetFloat("point")-3000);
             sr = sp[0].GetComponent<SpriteRenderer>();
            PlayerPrefs.SetFloat("bt",1f);
             

@@ -35,14 +35,12 @@ public class victory : MonoBehaviour
          if(next){
              if(PlayerPrefs.GetFloat("point")==0){
                  
-            float increment=playerenter.points ;      
-               PlayerPrefs.SetFloat("point",increment);
+               PlayerPrefs.SetFloat("point",playerenter.points);
 
              }
              else{
                  
-            float increment=playerenter.points +PlayerPrefs.GetFloat("point") ;      
-               PlayerPrefs.SetFloat("point",increment);
+               PlayerPrefs.SetFloat("point",playerenter.points +PlayerPrefs.GetFloat("point"));
 
              }
         }
