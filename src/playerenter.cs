@@ -2,13 +2,13 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.Advertisements;
 /// <summary>
-/// Spawns the ship named in the "playername" pref and keeps one spare life in pcount. When both are
+/// Spawns the ship named in the "playername" pref and keeps one spare life in spareLives. When both are
 /// gone it offers one extra life through a rewarded ad, then shows game over and banks the run's
 /// points.
 /// </summary>
 public class playerenter : MonoBehaviour
 {
-    GameObject[] temp;
+    GameObject[] players;
     public GameObject gameover;
     public GameObject playerinit;
     public GameObject player;
@@ -20,8 +20,8 @@ public class playerenter : MonoBehaviour
     public GameObject extraLifeMenu;
     private GameObject extraLifeMenuClone;
 
-    int pcount;
-    bool goplayer;
+    int spareLives;
+    bool playerSpawned;
     int adCount = 1;
     public static float points;
     public static float score;
@@ -45,7 +45,7 @@ public class playerenter : MonoBehaviour
         extraLifeMenuClone.gameObject.SetActive(false);
         // Spare lives beyond the current ship: one ship plus one spare, matching the two life
         // icons shown next.
-        pcount = 1;
+        spareLives = 1;
         gamePlayUIManger.ShowPlayerFirstLifeIcon();
         gamePlayUIManger.ShowPlayerSecondLifeIcon();
         // Static totals outlive scene loads, so each run must zero them here.
@@ -63,8 +63,8 @@ public class playerenter : MonoBehaviour
     /// </summary>
     IEnumerator initplayer()
     {
-        string player = PlayerPrefs.GetString("playername");
-        switch (player)
+        string playerName = PlayerPrefs.GetString("playername");
+        switch (playerName)
         {
             case "Player":
                 yield return new WaitForSeconds(0.3f);
@@ -73,49 +73,49 @@ public class playerenter : MonoBehaviour
                 Instantiate(this.player, new Vector2(this.transform.position.x, -6), Quaternion.identity);
                 // Set only once the ship exists, so the empty-tag check in Update cannot count a
                 // death during the spawn delay.
-                goplayer = true;
+                playerSpawned = true;
                 break;
             case "Player 1":
                 yield return new WaitForSecondsRealtime(0.3f);
                 Instantiate(playerinit, new Vector2(this.transform.position.x, -6), Quaternion.identity);
                 yield return new WaitForSecondsRealtime(0.2f);
                 Instantiate(player1, new Vector2(this.transform.position.x, -6), Quaternion.identity);
-                goplayer = true;
+                playerSpawned = true;
                 break;
             case "Player 2":
                 yield return new WaitForSecondsRealtime(0.3f);
                 Instantiate(playerinit, new Vector2(this.transform.position.x, -6), Quaternion.identity);
                 yield return new WaitForSecondsRealtime(0.2f);
                 Instantiate(player2, new Vector2(this.transform.position.x, -6), Quaternion.identity);
-                goplayer = true;
+                playerSpawned = true;
                 break;
             case "Player 3":
                 yield return new WaitForSecondsRealtime(0.3f);
                 Instantiate(playerinit, new Vector2(this.transform.position.x, -6), Quaternion.identity);
                 yield return new WaitForSecondsRealtime(0.2f);
                 Instantiate(player3, new Vector2(this.transform.position.x, -6), Quaternion.identity);
-                goplayer = true;
+                playerSpawned = true;
                 break;
             case "Player 4":
                 yield return new WaitForSecondsRealtime(0.3f);
                 Instantiate(playerinit, new Vector2(this.transform.position.x, -6), Quaternion.identity);
                 yield return new WaitForSecondsRealtime(0.2f);
                 Instantiate(player4, new Vector2(this.transform.position.x, -6), Quaternion.identity);
-                goplayer = true;
+                playerSpawned = true;
                 break;
             case "Player 5":
                 yield return new WaitForSecondsRealtime(0.3f);
                 Instantiate(playerinit, new Vector2(this.transform.position.x, -6), Quaternion.identity);
                 yield return new WaitForSecondsRealtime(0.2f);
                 Instantiate(player5, new Vector2(this.transform.position.x, -6), Quaternion.identity);
-                goplayer = true;
+                playerSpawned = true;
                 break;
             default:
                 yield return new WaitForSecondsRealtime(0.3f);
                 Instantiate(playerinit, new Vector2(this.transform.position.x, -6), Quaternion.identity);
                 yield return new WaitForSecondsRealtime(0.2f);
                 Instantiate(this.player, new Vector2(this.transform.position.x, -6), Quaternion.identity);
-                goplayer = true;
+                playerSpawned = true;
                 break;
         }
         StopCoroutine("initplayer");
@@ -124,19 +124,19 @@ public class playerenter : MonoBehaviour
     void Update()
     {
 
-        temp = GameObject.FindGameObjectsWithTag("Player");
+        players = GameObject.FindGameObjectsWithTag("Player");
 
         // No object tagged "Player" means the ship is gone.
-        if ((temp.Length <= 0) && (pcount >= 1) && (goplayer))
+        if ((players.Length <= 0) && (spareLives >= 1) && (playerSpawned))
         {
 
-            pcount--;
+            spareLives--;
             gamePlayUIManger.HidePlayerSecondLifeIcon();
 
             StartCoroutine("initplayer");
             // Cleared so the same loss is not counted again every frame before the respawn
             // finishes.
-            goplayer = false;
+            playerSpawned = false;
 
         }
         GameOverEvent();
@@ -157,7 +157,7 @@ public class playerenter : MonoBehaviour
 
     void GameOverEvent()
     {
-        if ((temp.Length <= 0) && (pcount == 0) && (goplayer))
+        if ((players.Length <= 0) && (spareLives == 0) && (playerSpawned))
         {
 
             // adCount starts at 1, so the ad offer is made at most once per run.
@@ -172,7 +172,7 @@ public class playerenter : MonoBehaviour
                 gamePlayUIManger.ShowPlayerSecondLifeIcon();
                 adCount = 0;
                 // Keeps this branch from firing again every frame while the menu is open.
-                goplayer = false;
+                playerSpawned = false;
             }
             else
             {
@@ -189,9 +189,9 @@ public class playerenter : MonoBehaviour
     public void ExtraLife()
     {
 
-        // With pcount back at 1, the run again has a ship plus one spare, matching the two icons
+        // With spareLives back at 1, the run again has a ship plus one spare, matching the two icons
         // restored when the offer appeared.
-        pcount++;
+        spareLives++;
         StartCoroutine("initplayer");
 
     }
@@ -206,14 +206,14 @@ public class playerenter : MonoBehaviour
         PlayerPrefs.SetInt("rate counter", 0);
 
         // Adds this run's points to the stored "point" total. This runs once per game over because
-        // goplayer is cleared below.
+        // playerSpawned is cleared below.
         PlayerPrefs.SetFloat("point", points + PlayerPrefs.GetFloat("point"));
 
         // After 3 real seconds, dead hides the canvas and freezes time.
         StartCoroutine(dead());
         // Blocks pausing and the special attack after game over.
         restart.pausego = false;
-        goplayer = false;
+        playerSpawned = false;
     }
 
     public void YesButtonPressedExtraLifeAd()
