@@ -9,12 +9,12 @@ public class playermove : MonoBehaviour
     float dist;
     Vector3 v3Offset;
     Ray ray;
-    Vector2 v3Pos;
+    Vector2 pointerPos;
     Plane plane;
     Vector2 pos, max, min;
     bool dragmove = false;
     float LastXpos, LastYpos;
-    Vector2 TempVector2;
+    Vector2 shipPos;
 
     // Use this for initialization
     void Start()
@@ -33,13 +33,11 @@ public class playermove : MonoBehaviour
         {
             ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             plane.Raycast(ray, out dist);
-            v3Pos = ray.GetPoint(dist);
-            v3Pos.y += 1.6f;
-            TempVector2.x = v3Pos.x - LastXpos;
-            TempVector2.y = v3Pos.y - LastYpos;
-            pos = TempVector2;
-
-            transform.position = pos;
+            pointerPos = ray.GetPoint(dist);
+            pointerPos.y += 1.6f;
+            shipPos.x = pointerPos.x - LastXpos;
+            shipPos.y = pointerPos.y - LastYpos;
+            transform.position = shipPos;
         }
 
         if (Input.GetMouseButtonDown(0))
@@ -51,8 +49,8 @@ public class playermove : MonoBehaviour
         {
             // Saving the last hit point on release makes it the reference origin for the next
             // drag.
-            LastXpos = v3Pos.x;
-            LastYpos = v3Pos.y;
+            LastXpos = pointerPos.x;
+            LastYpos = pointerPos.y;
         }
     }
 }
