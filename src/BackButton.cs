@@ -18,7 +18,7 @@ public class BackButton : Singleton<BackButton>
     public MeshRenderer exitGameText;
     public bool disable;
 
-    GameObject pauseMenuTemp;
+    GameObject pauseMenuClone;
 
     public BoxCollider2D[] CollidersOfMainMenuButton;
 
@@ -149,7 +149,7 @@ public class BackButton : Singleton<BackButton>
     {
         // The clone is kept so DestroyPauseMenu can remove it. timeScale 0 freezes time-based
         // motion.
-        pauseMenuTemp = Instantiate(pauseMenu, new Vector2(0, 0), transform.rotation);
+        pauseMenuClone = Instantiate(pauseMenu, new Vector2(0, 0), transform.rotation);
         Time.timeScale = 0f;
         
     }
@@ -157,7 +157,7 @@ public class BackButton : Singleton<BackButton>
     public void DestroyPauseMenu()
     {
         Time.timeScale = 1f;
-        Destroy(pauseMenuTemp);
+        Destroy(pauseMenuClone);
     }
 
     void OnLevelWasLoaded()

@@ -31,15 +31,15 @@ public class enemyPool : MonoBehaviour
         enemiesPoolDictionary = new Dictionary<string, Queue<GameObject>>();
         foreach (singlePool pool in enemyPools)//thic for loop makes pools
         {
-            Queue<GameObject> tempQueue = new Queue<GameObject>();
+            Queue<GameObject> objectQueue = new Queue<GameObject>();
             for (int i = 0; i < pool.size; ++i)
             {
                 GameObject obj = Instantiate(pool.prefab);
                 obj.SetActive(false);
-                tempQueue.Enqueue(obj);
+                objectQueue.Enqueue(obj);
             }
             // A duplicate tag makes Add throw.
-            enemiesPoolDictionary.Add(pool.tag, tempQueue);
+            enemiesPoolDictionary.Add(pool.tag, objectQueue);
         }
     }
 
@@ -52,11 +52,11 @@ public class enemyPool : MonoBehaviour
             return null;
         }
         // The pool never grows. Dequeue throws once every object of this tag is out.
-        GameObject tempGameObject = enemiesPoolDictionary[tag].Dequeue();
-        tempGameObject.SetActive(true);
-        tempGameObject.transform.position = position;
-        tempGameObject.transform.rotation = rotation;
-        return tempGameObject;
+        GameObject pooledObject = enemiesPoolDictionary[tag].Dequeue();
+        pooledObject.SetActive(true);
+        pooledObject.transform.position = position;
+        pooledObject.transform.rotation = rotation;
+        return pooledObject;
     }
 
     public void addBackToPool(string tag, GameObject enemy)

@@ -15,7 +15,7 @@ public class powerups : MonoBehaviour
     float runningTime;
     float nextPowerUpSpawn;
     float nextAsteroidSpawn;
-    float randomNumberSheild;
+    float shieldSpawnTime;
     bool hasSheildSpawned = false;
     bool hasSpecialPowerSpawned = false;
 
@@ -27,7 +27,7 @@ public class powerups : MonoBehaviour
         nextAsteroidSpawn = runningTime + 4;
         // The integer overload returns 11 to 29, so the shield appears once at a whole second in
         // that range.
-        randomNumberSheild = Random.Range(11, 30);
+        shieldSpawnTime = Random.Range(11, 30);
     }
 
     void Update()
@@ -44,7 +44,7 @@ public class powerups : MonoBehaviour
 
     public void SpawnSheild()
     {
-        if (randomNumberSheild <= runningTime && hasSheildSpawned == false)
+        if (shieldSpawnTime <= runningTime && hasSheildSpawned == false)
         {
             hasSheildSpawned = true;
             // The integer Random.Range excludes its max, so x is picked from -3 to 4.

@@ -11,12 +11,12 @@ public class restart : MonoBehaviour
     public static bool pausego;
     private Renderer ren;
     public static int maxcount;
-    Image set;
+    Image image;
 
     void Start()
     {
         ren = GetComponent<Renderer>();
-        set = GetComponent<Image>();
+        image = GetComponent<Image>();
 
         // The previous scene can end with time frozen (dead sets it to 0), so full speed is
         // restored here.
@@ -35,12 +35,12 @@ public class restart : MonoBehaviour
 
     public void down()
     {
-        set.sprite = spritedown;
+        image.sprite = spritedown;
     }
 
     public void press()
     {
-        set.sprite = spriteup;
+        image.sprite = spriteup;
         // Pauses only from full speed. This excludes the 0.01 extra-life slowdown and game over,
         // where pausego is false.
         if (pause && Time.timeScale == 1 && pausego)

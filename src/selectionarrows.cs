@@ -19,11 +19,11 @@ public class selectionarrows : MonoBehaviour
     public string[] shipeNames;
     public int currentIndex;
     Vector2 pos;
-    bool go;
+    bool canSelect;
     void Start()
     {
         currentIndex = 0;
-        go = true;
+        canSelect = true;
         ren = GetComponent<Renderer>();
         PlayerPrefs.SetInt("currentIndexNumber", 0);
 
@@ -84,22 +84,22 @@ public class selectionarrows : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("level") >= 4)
             {
-                go = true;
+                canSelect = true;
             }
             else
             {
-                go = false;
+                canSelect = false;
             }
         }
         if (PlayerPrefs.GetInt("currentIndexNumber") == 2)
         {
             if (PlayerPrefs.GetInt("level") >= 7)
             {
-                go = true;
+                canSelect = true;
             }
             else
             {
-                go = false;
+                canSelect = false;
             }
         }
 
@@ -107,11 +107,11 @@ public class selectionarrows : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("shipBought") == 1)
             {
-                go = true;
+                canSelect = true;
             }
             else
             {
-                go = false;
+                canSelect = false;
             }
 
 
@@ -119,7 +119,7 @@ public class selectionarrows : MonoBehaviour
         }
         if (PlayerPrefs.GetInt("currentIndexNumber") == 0)
         {
-            go = true;
+            canSelect = true;
 
 
         }
@@ -133,7 +133,7 @@ public class selectionarrows : MonoBehaviour
 
 
 
-        if (select && go)
+        if (select && canSelect)
         {
             // shipeNames needs at least four entries. Each must match a case in
             // playerenter.initplayer, or the default ship spawns.

@@ -99,14 +99,14 @@ public class victory : MonoBehaviour
         else if(doubleCoins)
         {
             ads.instance.DoubleCoinAd();
-            StartCoroutine(UpgradeStarDoublertextOnReward());       
+            StartCoroutine(DoublePointsOnReward());       
             this.gameObject.SetActive(false);
         
         
         }
         
     }
-     IEnumerator UpgradeStarDoublertextOnReward()
+     IEnumerator DoublePointsOnReward()
     {
         yield return new WaitForSecondsRealtime (2);
         playerenter.points *= 2;
