@@ -50,7 +50,7 @@ public class GamePlayUIManger : MonoBehaviour
         playerTransform = player.transform;
 
         // With two arguments z becomes 0; the player keeps x and rises to y = 12.
-        Vector3 destinationCoordinates = new Vector3(playerTransform.position.x, + 12f);
+        Vector3 destinationCoordinates = new Vector3(playerTransform.position.x, 12f);
 
         // The victory panel appears only after the 2-second tween completes.
         playerTransform.DOMove(destinationCoordinates, 2).OnComplete(ShowVictoryPanel);

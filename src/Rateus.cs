@@ -35,7 +35,7 @@ public class Rateus : MonoBehaviour
             Application.OpenURL("http://play.google.com/store/apps/details?id=com.example.spaceshooter");
             // The stored "rate" flag is 1 after the store page has been opened.
             PlayerPrefs.SetInt("rate", 1);
-            Destroy(rateus.gameObject);
+            Destroy(rateus);
 
         }
 
@@ -43,7 +43,7 @@ public class Rateus : MonoBehaviour
         {
             // Choosing later resets "rate counter" to 0.
             PlayerPrefs.SetInt("rate counter", 0);
-            Destroy(rateus.gameObject);
+            Destroy(rateus);
         }
     }
 }

@@ -52,7 +52,7 @@ public class pause : MonoBehaviour
 
 			// Time must be unfrozen before the pause menu is destroyed, or gameplay stays stopped.
 			Time.timeScale = 1;
-			Destroy(menudestroy.gameObject);
+			Destroy(menudestroy);
 
 
 
@@ -64,7 +64,7 @@ public class pause : MonoBehaviour
 	  	print("Gameover menu "); 
 	  	ads.instance.ShowInterstitial ();
 		 Time.timeScale = 1;
-		 Destroy(menudestroy.gameObject);
+		 Destroy(menudestroy);
 		 Application.LoadLevel ("levelselect");
       }
 

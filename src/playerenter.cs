@@ -42,7 +42,7 @@ public class playerenter : MonoBehaviour
         // The extra-life menu is created once under the canvas and kept hidden; only GameOverEvent
         // shows it.
         extraLifeMenuClone = Instantiate(extraLifeMenu, canvas);
-        extraLifeMenuClone.gameObject.SetActive(false);
+        extraLifeMenuClone.SetActive(false);
         // Spare lives beyond the current ship: one ship plus one spare, matching the two life
         // icons shown next.
         spareLives = 1;
@@ -167,7 +167,7 @@ public class playerenter : MonoBehaviour
                 Time.timeScale = 0.01f;
                 BackButton.instance.disable = true;
 
-                extraLifeMenuClone.gameObject.SetActive(true);
+                extraLifeMenuClone.SetActive(true);
                 gamePlayUIManger.ShowPlayerFirstLifeIcon();
                 gamePlayUIManger.ShowPlayerSecondLifeIcon();
                 adCount = 0;

@@ -36,7 +36,7 @@ public class playerlock : MonoBehaviour
     {
         yield return new WaitForSecondsRealtime(1f);
         // Real-time wait, so the message still hides while the game is paused.
-        notgemstext.gameObject.SetActive(false);
+        notgemstext.SetActive(false);
         StopCoroutine("wait");
     }
     void Update()

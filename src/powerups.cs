@@ -49,7 +49,7 @@ public class powerups : MonoBehaviour
             hasSheildSpawned = true;
             // The integer Random.Range excludes its max, so x is picked from -3 to 4.
             Vector3 pos = new Vector3(Random.Range(4, -4), transform.position.y, 0);
-            Object.Instantiate(sheildpower, pos, Quaternion.identity);
+            Instantiate(sheildpower, pos, Quaternion.identity);
         }
     }
 
@@ -59,7 +59,7 @@ public class powerups : MonoBehaviour
         {
             hasSpecialPowerSpawned = true;
             Vector3 pos = new Vector3(Random.Range(4, -4), transform.position.y, 0);
-            Object.Instantiate(incbulletpowerup, pos, Quaternion.identity);
+            Instantiate(incbulletpowerup, pos, Quaternion.identity);
         }
     }
 
@@ -71,7 +71,7 @@ public class powerups : MonoBehaviour
             // 20 second interval does not drift.
             nextPowerUpSpawn = nextPowerUpSpawn + 20;
             Vector3 pos = new Vector3(Random.Range(4, -4), transform.position.y, 0);
-            Object.Instantiate(bulletpower, pos, Quaternion.identity);
+            Instantiate(bulletpower, pos, Quaternion.identity);
         }
     }
 
@@ -84,7 +84,7 @@ public class powerups : MonoBehaviour
             nextAsteroidSpawn = nextAsteroidSpawn + 4;
             // Asteroids always enter at y = 11, whatever the spawner's height.
             Vector3 pos = new Vector3(Random.Range(4, -4), 11f, 0);
-            Object.Instantiate(asteroids, pos, Quaternion.identity);
+            Instantiate(asteroids, pos, Quaternion.identity);
         }
     }
 
@@ -107,21 +107,21 @@ public class powerups : MonoBehaviour
     {
         yield return new WaitForSecondsRealtime(Random.Range(11, 30));
         Vector3 pos = new Vector3(Random.Range(4, -4), transform.position.y, 0);
-        Object.Instantiate(sheildpower, pos, Quaternion.identity);
+        Instantiate(sheildpower, pos, Quaternion.identity);
     }
 
     IEnumerator incbulet()
     {
         yield return new WaitForSecondsRealtime(60);
         Vector3 pos = new Vector3(Random.Range(4, -4), transform.position.y, 0);
-        Object.Instantiate(incbulletpowerup, pos, Quaternion.identity);
+        Instantiate(incbulletpowerup, pos, Quaternion.identity);
     }
 
     IEnumerator powerup()
     {
         yield return new WaitForSecondsRealtime(20);
         Vector3 pos = new Vector3(Random.Range(4, -4), transform.position.y, 0);
-        Object.Instantiate(bulletpower, pos, Quaternion.identity);
+        Instantiate(bulletpower, pos, Quaternion.identity);
         yield return new WaitForSecondsRealtime(20);
         // Restarts itself by name after another 20 seconds, repeating the power-up spawn for as
         // long as this object runs.
@@ -132,7 +132,7 @@ public class powerups : MonoBehaviour
     {
         yield return new WaitForSecondsRealtime(4);
         Vector3 pos = new Vector3(Random.Range(4, -4), 11, 0);
-        Object.Instantiate(asteroids, pos, Quaternion.identity);
+        Instantiate(asteroids, pos, Quaternion.identity);
         StartCoroutine("asteroidsgo");
     }
 }

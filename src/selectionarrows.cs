@@ -35,10 +35,10 @@ public class selectionarrows : MonoBehaviour
 
         if ((spaceships.transform.position.x == -15) && (PlayerPrefs.GetFloat("point") == 0))
         {
-            this.buy.gameObject.SetActive(true);
+            this.buy.SetActive(true);
         }
         else
-            this.buy.gameObject.SetActive(false);
+            this.buy.SetActive(false);
 
 
 
