@@ -121,7 +121,6 @@ namespace UnityEngine
         internal bool active = true, prefab, kept;
         internal List<Component> components = new List<Component>();
         public Transform transform => (Transform)components[0];
-        public GameObject gameObject => this;
 
         public GameObject(string name = "GameObject")
         {
