@@ -149,7 +149,7 @@ public class BackButton : Singleton<BackButton>
     {
         // The clone is kept so DestroyPauseMenu can remove it. timeScale 0 freezes time-based
         // motion.
-        pauseMenuClone = Instantiate(pauseMenu, new Vector2(0, 0), transform.rotation);
+        pauseMenuClone = Instantiate(pauseMenu, Vector2.zero, transform.rotation);
         Time.timeScale = 0f;
         
     }

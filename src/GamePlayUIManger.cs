@@ -28,7 +28,7 @@ public class GamePlayUIManger : MonoBehaviour
         // The game freezes 2 real seconds later, after the panel and the saved level are in place.
         BackButton.instance.StartCoroutine(SetTimeScale());
         OnBossDeath();
-        Instantiate(victoryPanel, new Vector3(0f, 0f, 0f), Quaternion.identity);
+        Instantiate(victoryPanel, Vector3.zero, Quaternion.identity);
         levelupdate();
         BackButton.instance.isPauseEnabled = true;
         // GetInt gives 0 for a missing key, so the first victory stores 1.

@@ -93,7 +93,7 @@ public class mainmenu : MonoBehaviour
 		if (level [1] == true) {
 
 			promotionButton.SetActive (false);
-			Instantiate(load,new Vector2(0,0),Quaternion.identity);
+			Instantiate(load,Vector2.zero,Quaternion.identity);
 
                         PlayerPrefsManager.SetCurrentLevel(1);
                         
@@ -107,7 +107,7 @@ public class mainmenu : MonoBehaviour
 		if (level [2] == true && PlayerPrefs.GetInt ("level") >= 2) {
 
 			promotionButton.SetActive (false);
-			Instantiate(load,new Vector2(0,0),Quaternion.identity);
+			Instantiate(load,Vector2.zero,Quaternion.identity);
 			PlayerPrefsManager.SetCurrentLevel(2);
             SetAnalytics();
             Application.LoadLevel ("level2");
@@ -118,7 +118,7 @@ public class mainmenu : MonoBehaviour
 
 			promotionButton.SetActive (false);
 			PlayerPrefsManager.SetCurrentLevel(3);
-			Instantiate(load,new Vector2(0,0),Quaternion.identity);
+			Instantiate(load,Vector2.zero,Quaternion.identity);
             SetAnalytics();
             Application.LoadLevel ("level3");
 
@@ -128,7 +128,7 @@ public class mainmenu : MonoBehaviour
 
 			promotionButton.SetActive (false);
 			PlayerPrefsManager.SetCurrentLevel(4);
-			Instantiate(load,new Vector2(0,0),Quaternion.identity);
+			Instantiate(load,Vector2.zero,Quaternion.identity);
             SetAnalytics();
             Application.LoadLevel ("level4");
 
@@ -138,7 +138,7 @@ public class mainmenu : MonoBehaviour
 
 			promotionButton.SetActive (false);
 			PlayerPrefsManager.SetCurrentLevel(5);
-			Instantiate(load,new Vector2(0,0),Quaternion.identity);
+			Instantiate(load,Vector2.zero,Quaternion.identity);
             SetAnalytics();
             Application.LoadLevel ("level5");
 
@@ -148,7 +148,7 @@ public class mainmenu : MonoBehaviour
 
 			promotionButton.SetActive (false);
 			PlayerPrefsManager.SetCurrentLevel(6);
-			Instantiate(load,new Vector2(0,0),Quaternion.identity);
+			Instantiate(load,Vector2.zero,Quaternion.identity);
             SetAnalytics();
             Application.LoadLevel ("level6");
 
@@ -158,7 +158,7 @@ public class mainmenu : MonoBehaviour
 
 			promotionButton.SetActive (false);
 			PlayerPrefsManager.SetCurrentLevel(7);
-			Instantiate(load,new Vector2(0,0),Quaternion.identity);
+			Instantiate(load,Vector2.zero,Quaternion.identity);
             SetAnalytics();
             Application.LoadLevel ("level7");
 
@@ -168,7 +168,7 @@ public class mainmenu : MonoBehaviour
 
 			promotionButton.SetActive (false);
 			PlayerPrefsManager.SetCurrentLevel(8);
-			Instantiate(load,new Vector2(0,0),Quaternion.identity);
+			Instantiate(load,Vector2.zero,Quaternion.identity);
             SetAnalytics();
             Application.LoadLevel ("level8");
 
@@ -178,7 +178,7 @@ public class mainmenu : MonoBehaviour
 
 			promotionButton.SetActive (false);
 			PlayerPrefsManager.SetCurrentLevel(9);
-			Instantiate(load,new Vector2(0,0),Quaternion.identity);
+			Instantiate(load,Vector2.zero,Quaternion.identity);
             SetAnalytics();
             Application.LoadLevel ("level9");
 
@@ -191,7 +191,7 @@ public class mainmenu : MonoBehaviour
 		
 			
 			PlayerPrefsManager.SetCurrentLevel(10);
-			Instantiate(load,new Vector2(0,0),Quaternion.identity);
+			Instantiate(load,Vector2.zero,Quaternion.identity);
             SetAnalytics();
             Application.LoadLevel ("level10");
 

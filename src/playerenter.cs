@@ -199,7 +199,7 @@ public class playerenter : MonoBehaviour
 
     void ShowGameOverMenu()
     {
-        Instantiate(gameover, new Vector2(0, 0), transform.rotation);
+        Instantiate(gameover, Vector2.zero, transform.rotation);
         BackButton.instance.disable = true;
         BackButton.instance.isPauseEnabled = true;
 
